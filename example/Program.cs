@@ -16,8 +16,9 @@ namespace Example
 			foreach (var step in args)
 			{
 				var parts = step.Split(':');
+				var values = parts.Skip(1).ToArray();
 				var sentBefore = fsm.SentEvents.Count;
-				if (Enter(fsm, parts[0], parts.Skip(1).ToArray()) == null && !Raise(parts[0], parts.Skip(1).ToArray()))
+				if (Enter(fsm, parts[0], values) == null && !Raise(parts[0], values))
 				{
 					Console.Error.WriteLine("No action or Chartboost callback named " + parts[0]);
 					return 1;
