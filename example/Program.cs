@@ -1,6 +1,7 @@
 // Plays PlayMaker's part for the command line: each argument is one step on one Fsm, either an action's class name
 // with the bool fields to tick, or a Chartboost callback's name with its values, raised as the person watching the ad would.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ChartboostSDK;
 using HutongGames.PlayMaker;
@@ -10,6 +11,9 @@ namespace Example
 {
 	public static class Program
 	{
+		// The action each Fsm is in, exited as that Fsm enters the next, as PlayMaker leaves a state.
+		private static readonly Dictionary<Fsm, FsmStateAction> Active = new Dictionary<Fsm, FsmStateAction>();
+
 		public static int Main(string[] args)
 		{
 			var fsm = new Fsm();
@@ -29,7 +33,8 @@ namespace Example
 		}
 
 		// Creates the named action, hands it the Fsm, resets it, ticks exactly the given bool fields, gives each
-		// FsmEvent field an event named after the field, and enters it. Returns null where no action has that name.
+		// FsmEvent field an event named after the field, exits the Fsm's last action and enters this one. Returns null
+		// where no action has that name.
 		public static FsmStateAction Enter(Fsm fsm, string actionName, params string[] ticked)
 		{
 			var type = typeof(CB_ShowInterstitial).Assembly.GetType("HutongGames.PlayMaker.Actions." + actionName);
@@ -51,6 +56,11 @@ namespace Example
 					field.SetValue(action, new FsmEvent(field.Name));
 				}
 			}
+			if (Active.TryGetValue(fsm, out var previous))
+			{
+				previous.OnExit();
+			}
+			Active[fsm] = action;
 			action.OnEnter();
 			return action;
 		}

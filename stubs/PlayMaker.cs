@@ -42,6 +42,10 @@ namespace HutongGames.PlayMaker
 		{
 		}
 
+		public virtual void OnExit()
+		{
+		}
+
 		public void Finish()
 		{
 			Finished = true;

@@ -28,6 +28,19 @@ namespace Tests
 			Assert.True(action.Finished);
 		}
 
+		[Theory]
+		[InlineData("Interstitial")]
+		[InlineData("MoreApps")]
+		[InlineData("RewardedVideo")]
+		public void CacheEnteredAgainSendsItsSuccessEventOnce(string kind)
+		{
+			var fsm = new Fsm();
+			Program.Enter(fsm, "CB_Cache" + kind, "LocationTurnComplete");
+			Program.Enter(fsm, "CB_Has" + kind, "LocationTurnComplete");
+			Program.Enter(fsm, "CB_Cache" + kind, "LocationTurnComplete");
+			Assert.Equal(new[] { "SuccessForLocationTurnComplete", "successEvent", "SuccessForLocationTurnComplete" }, Sent(fsm));
+		}
+
 		// A location for each kind, where no other kind is cached.
 		[Theory]
 		[InlineData("Interstitial", "HomeScreen")]
@@ -80,6 +93,20 @@ namespace Tests
 			Program.Raise("didClose" + kind, "LevelStart");
 			Program.Raise("didDismiss" + kind, "LevelStart");
 			Assert.Equal(new[] { "didDisplay" + kind + "Event", "didClick" + kind + "Event", "didClose" + kind + "Event", "didDismiss" + kind + "Event" }, Sent(fsm));
+		}
+
+		[Theory]
+		[InlineData("Interstitial")]
+		[InlineData("MoreApps")]
+		[InlineData("RewardedVideo")]
+		public void ShowSendsNothingOnceItsStateIsExited(string kind)
+		{
+			Program.Enter(new Fsm(), "CB_Cache" + kind, "LocationItemStore");
+			var fsm = new Fsm();
+			Program.Enter(fsm, "CB_Show" + kind, "LocationItemStore");
+			Program.Enter(fsm, "CB_Has" + kind, "LocationItemStore");
+			Program.Raise("didClose" + kind, "ItemStore");
+			Assert.Equal(new[] { "didDisplay" + kind + "Event", "failEvent" }, Sent(fsm));
 		}
 
 		[Fact]

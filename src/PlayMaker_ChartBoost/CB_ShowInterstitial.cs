@@ -103,6 +103,11 @@ namespace HutongGames.PlayMaker.Actions
 			Chartboost.showInterstitial (location);
 		}
 
+		public override void OnExit ()
+		{
+			ResetDelegate();
+		}
+
 		private void ResetDelegate()
 		{
 			Chartboost.didFailToLoadInterstitial -= didFailToLoadInterstitial;

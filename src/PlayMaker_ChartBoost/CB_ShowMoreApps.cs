@@ -103,6 +103,11 @@ namespace HutongGames.PlayMaker.Actions
 			Chartboost.showMoreApps (location);
 
 		}
+
+		public override void OnExit ()
+		{
+			ResetDelegate();
+		}
 		
 		private void ResetDelegate()
 		{

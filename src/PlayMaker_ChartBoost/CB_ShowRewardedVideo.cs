@@ -104,6 +104,11 @@ namespace HutongGames.PlayMaker.Actions
 			SetDelegate();
 			Chartboost.showRewardedVideo (location);
 		}
+
+		public override void OnExit ()
+		{
+			ResetDelegate();
+		}
 		
 		private void ResetDelegate()
 		{

@@ -79,6 +79,11 @@ namespace HutongGames.PlayMaker.Actions
             CacheInterstitial();
         }
 
+        public override void OnExit()
+        {
+            Chartboost.didCacheInterstitial -= didCacheInterstitial;
+        }
+
         private void SetupDelegates()
         {
             Chartboost.didCacheInterstitial += didCacheInterstitial;

@@ -79,6 +79,11 @@ namespace HutongGames.PlayMaker.Actions
             CacheMoreApps();
         }
 
+        public override void OnExit()
+        {
+            Chartboost.didCacheMoreApps -= didCacheMoreApps;
+        }
+
         private void SetupDelegates()
         {
             Chartboost.didCacheMoreApps += didCacheMoreApps;

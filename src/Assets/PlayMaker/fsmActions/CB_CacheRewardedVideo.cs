@@ -78,6 +78,11 @@ namespace HutongGames.PlayMaker.Actions
             CacheMoreApps();
         }
 
+        public override void OnExit()
+        {
+            Chartboost.didCacheRewardedVideo -= didCacheRewardedVideo;
+        }
+
         private void SetupDelegates()
         {
             Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
