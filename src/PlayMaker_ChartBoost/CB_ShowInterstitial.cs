@@ -140,21 +140,21 @@ namespace HutongGames.PlayMaker.Actions
 		
 		void didClickInterstitial(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didClickInterstitial: "+location,""));
+			UnityEngine.Debug.Log("didClickInterstitial: "+location);
 			Fsm.Event(didClickInterstitialEvent);
 			Finish();
 		}
 		
 		void didCloseInterstitial(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didCloseInterstitial: "+location,""));
+			UnityEngine.Debug.Log("didCloseInterstitial: "+location);
 			Fsm.Event(didCloseInterstitialEvent);
 			Finish();
 		}
 		
 		void didDismissInterstitial(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didDismissInterstitial: "+location,""));
+			UnityEngine.Debug.Log("didDismissInterstitial: "+location);
 			Fsm.Event(didDismissInterstitialEvent);
 			Finish();
 		}

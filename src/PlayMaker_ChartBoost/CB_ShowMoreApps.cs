@@ -141,21 +141,21 @@ namespace HutongGames.PlayMaker.Actions
 		
 		void didClickMoreApps(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didClickMoreApps: "+location,""));
+			UnityEngine.Debug.Log("didClickMoreApps: "+location);
 			Fsm.Event(didClickMoreAppsEvent);
 			Finish();
 		}
 		
 		void didCloseMoreApps(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didCloseMoreApps: "+location,""));
+			UnityEngine.Debug.Log("didCloseMoreApps: "+location);
 			Fsm.Event(didCloseMoreAppsEvent);
 			Finish();
 		}
 		
 		void didDismissMoreApps(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didDismissMoreApps: "+location,""));
+			UnityEngine.Debug.Log("didDismissMoreApps: "+location);
 			Fsm.Event(didDismissMoreAppsEvent);
 			Finish();
 		}

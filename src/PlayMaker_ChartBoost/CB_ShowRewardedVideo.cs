@@ -150,21 +150,21 @@ namespace HutongGames.PlayMaker.Actions
 		
 		void didClickRewardedVideo(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didClickRewardedVideo: "+location,""));
+			UnityEngine.Debug.Log("didClickRewardedVideo: "+location);
 			Fsm.Event(didClickRewardedVideoEvent);
 			Finish();
 		}
 		
 		void didCloseRewardedVideo(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didCloseRewardedVideo: "+location,""));
+			UnityEngine.Debug.Log("didCloseRewardedVideo: "+location);
 			Fsm.Event(didCloseRewardedVideoEvent);
 			Finish();
 		}
 		
 		void didDismissRewardedVideo(CBLocation location)
 		{
-			UnityEngine.Debug.Log(string.Format("didDismissRewardedVideo: "+location,""));
+			UnityEngine.Debug.Log("didDismissRewardedVideo: "+location);
 			Fsm.Event(didDismissRewardedVideoEvent);
 			Finish();
 		}
