@@ -32,8 +32,7 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Event fired when Ad is failed to load")]
         public FsmEvent failEvent;
 
-        private CBLocation
-        location = CBLocation.Default;
+        private CBLocation location = CBLocation.Default;
 
 
 
