@@ -75,7 +75,7 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             SetupDelegates();
-            CacheMoreApps();
+            CacheRewardedVideo();
         }
 
         public override void OnExit()
@@ -88,7 +88,7 @@ namespace HutongGames.PlayMaker.Actions
             Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
         }
 
-        private void CacheMoreApps()
+        private void CacheRewardedVideo()
         {
 
             if (LocationDefault)
